@@ -90,13 +90,13 @@ namespace framework.web.logistica.Controllers {
 
         public ActionResult ModalEstadistico() {
             return Content(
-                Theme.GetViewLayoutTemplate(ViewData: ViewData, LayoutStyle: "empty")
+                Theme.GetViewLayoutTemplate(ViewData: ViewData, LayoutTemplate: "empty")
             );
         }
 
         public ActionResult ModalDetallado() {
             return Content(
-                Theme.GetViewLayoutTemplate(ViewData: ViewData, LayoutStyle: "empty")
+                Theme.GetViewLayoutTemplate(ViewData: ViewData, LayoutTemplate: "empty")
             );
         }
     }

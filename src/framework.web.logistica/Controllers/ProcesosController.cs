@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Web;
 using System.Web.Mvc;
 using domain.theme;
-using @global.helper.Session;
+using static @global.helper.Session;
 
 namespace framework.web.logistica.Controllers
 {

@@ -1,0 +1,1 @@
+<%@ Application Inherits="framework.web.logistica.MvcApplication" Language="C#" %>
