@@ -34,24 +34,28 @@ namespace framework.web.logistica.Tests
             return archivo.EndsWith(".css") ? "<link rel=\"stylesheet\" href=\"/Content/" + archivo + "\" />" : "<script src=\"/Content/" + archivo + "\"></script>";
         }
 
-        private static async Task<string> Pagina(string ruta, string titulo, string vista, params string[] archivos)
+        private static async Task<string> Vista(string ruta, string vista, string[] archivos)
         {
             string html = await Abrir(ruta);
-            Assert.Contains("<title>" + titulo + "</title>", html);
-            Assert.Contains("<h1>" + titulo + "</h1>", html);
-            Assert.Contains("id=\"sidebar\"", html);
             Assert.Contains("<div id=\"" + vista + "\"></div>", html);
             Assert.All(archivos, archivo => Assert.Contains(Etiqueta(archivo), html));
             return html;
         }
 
+        private static async Task<string> Pagina(string ruta, string titulo, string vista, params string[] archivos)
+        {
+            string html = await Vista(ruta, vista, archivos);
+            Assert.Contains("<title>" + titulo + "</title>", html);
+            Assert.Contains("<h1>" + titulo + "</h1>", html);
+            Assert.Contains("id=\"sidebar\"", html);
+            return html;
+        }
+
         private static async Task<string> Modal(string ruta, string vista, params string[] archivos)
         {
-            string html = await Abrir(ruta);
+            string html = await Vista(ruta, vista, archivos);
             Assert.DoesNotContain("<html", html);
             Assert.DoesNotContain("sidebar", html);
-            Assert.Contains("<div id=\"" + vista + "\"></div>", html);
-            Assert.All(archivos, archivo => Assert.Contains(Etiqueta(archivo), html));
             return html;
         }
 

@@ -21,9 +21,9 @@ namespace domain.theme
         {
             HttpContext context = HttpContext.Current;
             RouteData route = context.Request.RequestContext.RouteData;
-            string action = route.GetRequiredString("action").ToLowerInvariant();
+            string action = route.GetRequiredString("action");
             string html = Leer(context, "~/Themes/" + TemplateType + "/" + LayoutTemplate + ".html")
-                .Replace("{{View}}", Leer(context, "~/Views/" + (view ?? route.GetRequiredString("controller") + "/" + route.GetRequiredString("action")) + ".html"));
+                .Replace("{{View}}", Leer(context, "~/Views/" + (view ?? route.GetRequiredString("controller") + "/" + action) + ".html"));
 
             return Regex.Replace(html, @"\{\{(\w+)\}\}", marca =>
                 marca.Groups[1].Value == "Css" ? Etiquetas(ViewData["DepFilesCss"], action, "<link rel=\"stylesheet\" href=\"{0}\" />")
@@ -39,11 +39,12 @@ namespace domain.theme
                 .First(encontrado => string.Equals(encontrado, archivo, StringComparison.OrdinalIgnoreCase)));
         }
 
+        // Las listas de archivos van por el nombre de la acción en minúsculas
         private static string Etiquetas(object DepFiles, string action, string formato)
         {
             var archivos = DepFiles as IDictionary<string, object>;
             object lista;
-            if (archivos == null || !archivos.TryGetValue(action, out lista))
+            if (archivos == null || !archivos.TryGetValue(action.ToLowerInvariant(), out lista))
                 return "";
             return string.Concat(((IEnumerable<string>)lista).Select(archivo => string.Format(formato, VirtualPathUtility.ToAbsolute(archivo))));
         }
