@@ -30,7 +30,7 @@ namespace framework.web.logistica.Controllers
             };
             #endregion
 
-            #region CARGA DE ARCHIVOS
+            #region CARGA DE ARCHIVOS CSS
 
 
             ViewBag.DepFilesCss = new Dictionary<string, object>
@@ -164,7 +164,7 @@ namespace framework.web.logistica.Controllers
         }
 
 
-        //Busqueda de De producto
+        //Busqueda de producto
 
         public ActionResult BusquedaProductoCompra()
         {
